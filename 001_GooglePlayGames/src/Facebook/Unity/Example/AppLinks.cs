@@ -1,0 +1,19 @@
+namespace Facebook.Unity.Example {
+    using UnityEngine;
+
+    internal class AppLinks : MenuBase {
+
+        protected override void GetGui() {
+            if (this.Button("Get App Link")) {
+                FB.GetAppLink(this.HandleResult);
+            }
+
+            // Deferred app links exist only on mobile, so the button is hidden elsewhere.
+            if (Constants.IsMobile) {
+                if (this.Button("Fetch Deferred App Link")) {
+                    FB.Mobile.FetchDeferredAppLinkData(this.HandleResult);
+                }
+            }
+        }
+    }
+}

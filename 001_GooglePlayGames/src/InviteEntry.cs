@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class InviteEntry : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class UILoopScaleWiggle : MonoBehaviour
+{
+	public float wiggleTime1 = 0.35f;
+	public float wiggleTime2 = 0.35f;
+	public float initialDelay;
+	public float wiggleAmp = 0.1f;
+	public Ease wiggleEase1 = Ease.InOutQuad;
+	public Ease wiggleEase2 = Ease.InOutQuad;
+	
+	Sequence twe;
+	
+	void Awake()
+	{
+		twe = DOTween.Sequence();
+		twe.SetDelay(initialDelay);
+		twe.OnComplete(()=>
+		{
+			twe = DOTween.Sequence();
+			Vector3 baseSca = transform.localScale;
+			// Z is reduced by 1 and later restored plus 1, so with a base z of 1 z swings between
+			// 0 and 2.
+			transform.localScale = transform.localScale - new Vector3(wiggleAmp,wiggleAmp,1);
+			twe.Append(transform.DOScale(baseSca + new Vector3(wiggleAmp,wiggleAmp,1),wiggleTime1).SetEase(wiggleEase1));
+			twe.Append(transform.DOScale(transform.localScale,wiggleTime2).SetEase(wiggleEase2));
+			twe.SetLoops(-1);
+		});
+	}
+	void OnEnable()
+	{
+		twe.Play ();
+	}
+	void OnDisable()
+	{
+		twe.Pause ();
+	}
+}
