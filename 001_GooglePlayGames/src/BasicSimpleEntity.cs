@@ -1,5 +1,26 @@
 using UnityEngine;
 
+/// <summary>
+/// A simple animated entity spawned from a pool.
+/// </summary>
+public class BasicSimpleEntity : Base
+{
+  protected tk2dSpriteAnimator anim;
+
+  protected virtual void Awake()
+  {
+    anim = GetComponent<tk2dSpriteAnimator>();
+  }
+
+  /// <summary>
+  /// A reused entity starts again at normal speed.
+  /// </summary>
+  protected virtual void OnInstantiate()
+  {
+    time.FinishTimeScale();
+  }
+}
+
 
 
 /// <summary>

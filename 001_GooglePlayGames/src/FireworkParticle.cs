@@ -24,7 +24,7 @@ public class FireworkParticle : PhysicalParticle {
 		par = transform.parent;
 		canExplode = false;
 		trans.rotation = Quaternion.Euler (0, 0, Random.Range (0, -30));
-		pup.SetUpdate (base.update, "update");
+		pup.SetUpdate (update, "update");
 		pup.WaitToDo (explode, 80,"explode");
 		pup.WaitToDo (delegate {
 			canExplode = true;

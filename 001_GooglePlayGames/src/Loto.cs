@@ -281,7 +281,7 @@ public class Loto {
 
     void SetPrize(float prize) {
         switch ((int)prize) {
-            case (int)LotoRewards.twiceCash: BeginTwiceMoney();  break;
+            case (int)LotoRewards.twiceMoney: BeginTwiceMoney();  break;
             case (int)LotoRewards.chiliBomb: SaveObject.Get<Progress>().chiliBomb++; break;
             case (int)LotoRewards.fuelFajita: SaveObject.Get<Progress>().fuelFajita++; break;
             case (int)LotoRewards.paparazziPepper: SaveObject.Get<Progress>().paparazziPepper++; break;

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The game's session: whether a run is on, what the player did in it, and the puppet that runs in
+/// every game state.
+/// </summary>
+public static class GameMaster {
+    public class PlayerStats {
+        public List<SpecialEvent> specialEvents = new List<SpecialEvent>();
+    }
+
+    public static bool ingame;
+    public static PlayerStats playerStats = new PlayerStats();
+
+    public static Caller caller { get { return PuppetMaster.caller; } }
+    public static Puppet allPlaysPuppet { get { return PuppetMaster.GetStaticPuppet(GameState.ALL); } }
+
+    public static void Initialize() {
+        ingame = false;
+        playerStats = new PlayerStats();
+        PuppetMaster.gameState = GameState.PLAY_STATE;
+    }
+}

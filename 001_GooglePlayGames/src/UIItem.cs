@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A named part of the interface, known to UI by its name, with the reactions that play when it is
+/// shown or hidden.
+/// </summary>
+public class UIItem : MonoBehaviour {
+    protected List<UIReaction> reactions = new List<UIReaction>();
+
+    void Awake() {
+        UI.Register(this);
+        Awake2();
+    }
+
+    protected virtual void Awake2() {
+        reactions.AddRange(GetComponents<UIReaction>());
+    }
+
+    /// <summary>
+    /// Calls the reactions that play on show (or, with shown false, on hide), and un-calls the
+    /// ones of the other way.
+    /// </summary>
+    protected void React(bool shown, bool instant) {
+        foreach (UIReaction reaction in reactions) {
+            if (reaction.PlaysOn(shown))
+                reaction.Call(instant);
+            else if (reaction.PlaysOn(!shown))
+                reaction.UnCall(instant);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnbiasedTime: the machine's clock.
+using System;
+
+public static class UnbiasedTime
+{
+    public static DateTime Now
+    {
+        get { return DateTime.Now; }
+    }
+}
