@@ -203,7 +203,6 @@ namespace DG.Tweening
 
         internal Sequence()
         {
-            easeType = Ease.Linear;
         }
 
         public Sequence Append(Tween t)

@@ -9,7 +9,9 @@ namespace UnityEngine
     // A prefab file holds one line a GameObject: first the root's component list "Type, Type", then
     // "child/path: Type, Type" (missing parents are made too; "child/path:" has no components);
 
-    // "#" lines are comments. A prefab is not in the scene: Instantiate clones it into the scene.
+    // "#" lines are comments. A component may set fields: "Type{field=value; field=child/path}", where
+    // a field holding an object takes the child at that path. A prefab is not in the scene:
+    // Instantiate clones it into the scene.
     public static class Resources
     {
         static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
@@ -50,6 +52,7 @@ namespace UnityEngine
         static GameObject Read(string name, string[] lines)
         {
             GameObject root = new GameObject(name, false, null);
+            List<KeyValuePair<Component, string>> settings = new List<KeyValuePair<Component, string>>();
             foreach (string raw in lines)
             {
                 string line = raw.Trim();
@@ -62,13 +65,38 @@ namespace UnityEngine
                     target = Child(root, line.Substring(0, colon).Trim());
                     list = line.Substring(colon + 1);
                 }
-                foreach (string typeName in list.Split(','))
+                foreach (string entry in list.Split(','))
                 {
-                    Type type = FindType(typeName.Trim());
-                    if (type != null && type != typeof(Transform)) target.AddComponent(type);
+                    string typeName = entry.Trim();
+                    int brace = typeName.IndexOf('{');
+                    Type type = FindType(brace < 0 ? typeName : typeName.Substring(0, brace));
+                    if (type == null || type == typeof(Transform)) continue;
+                    Component component = target.AddComponent(type);
+                    if (brace >= 0) settings.Add(new KeyValuePair<Component, string>(component, typeName.Substring(brace + 1).TrimEnd('}')));
                 }
             }
+            foreach (KeyValuePair<Component, string> setting in settings)
+                foreach (string assignment in setting.Value.Split(';'))
+                    Set(root, setting.Key, assignment.Split('='));
             return root;
+        }
+
+        static void Set(GameObject root, Component component, string[] assignment)
+        {
+            FieldInfo field = null;
+            for (Type t = component.GetType(); field == null && t != null; t = t.BaseType)
+                field = t.GetField(assignment[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            Type type = field.FieldType;
+            string text = assignment[1].Trim();
+            object value;
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                GameObject go = root.transform.Find(text).gameObject;
+                value = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
+            }
+            else if (type.IsEnum) value = Enum.Parse(type, text);
+            else value = Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+            field.SetValue(component, value);
         }
 
         static GameObject Child(GameObject root, string path)
