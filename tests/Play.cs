@@ -17,6 +17,7 @@ static class Play {
         Engine.Reset();
         PuppetMaster.caller = new Caller();
         PuppetMaster.gameState = GameState.PLAY_STATE;
+        UIControl.canControl = true;
         FPI.bonusPercentAppear = null;
         Loto.isSuper = false;
         MissionMaster2.counts.Clear();

@@ -50,6 +50,7 @@ public class FPI : MonoBehaviour {
             if (SaveObject.Get<Progress>().currentSale != null) {
                 SaveObject.Get<Progress>().wasInSale = true;
                 SaveObject.Get<Times>().saleFinish = saleLength;
+                SaveObject.Get<Times>().lastSaleFinishUpdate = SaveObject.Get<Times>().now;
             }
         }, 3);
     }

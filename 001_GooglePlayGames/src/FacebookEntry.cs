@@ -110,6 +110,7 @@ public class FacebookEntry {
         if (!goCache.TryGetValue(original, out var response)) {
             response = GameObject.Instantiate(original);
             response.AddComponent<FacebookEntryLink>().entry = this;
+            goCache[original] = response;
         }
         return response;
     }

@@ -42,6 +42,7 @@ public class Loto {
     public static void AddItemInLoto(Vector2 bonusEntry) {
         initializeBonusPercents();
         FPI.bonusPercentAppear.Add(bonusEntry);
+        bonusPercentAppear.Add(bonusEntry);
     }
 	
 	public Vector2[] GetXPrizes(int numPrizes) {

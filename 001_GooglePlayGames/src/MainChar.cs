@@ -47,7 +47,10 @@ public class MainChar : MonoBehaviour {
         ChangeState(new MainCharState());
     }
 
+    // Like his puppet's updates, only while the game is in its state: a frozen game holds him.
     void Update() {
+        if (PuppetMaster.gameState != pup.gameState)
+            return;
         if (canControl && Input.GetMouseButtonUp(0))
             currentState.OnClick();
         currentState.OnUpdate();

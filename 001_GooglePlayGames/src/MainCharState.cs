@@ -52,7 +52,7 @@ public class MainCharState {
     /// Upward speed: what is left of the rise after bounceAbsorb, plus the boost, at least minBounce.
     /// </summary>
     public virtual void receiveVerticalBoost(float boost, float minBounce = 18, bool isBigBoost = false, bool forceBoost = false, float bounceAbsorb = 0) {
-        myChar.vY = Mathf.Max(Mathf.Max(myChar.vY, 0) * bounceAbsorb + boost, minBounce);
+        myChar.vY = Mathf.Max(Mathf.Max(myChar.vY, 0) * (1 - bounceAbsorb) + boost, minBounce);
     }
 
     public virtual void receiveHorizontalBoost(float horizontalBoost, float strugglHelpPercent = 0.5f, bool forceBoost = false) {

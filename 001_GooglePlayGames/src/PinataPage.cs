@@ -2,7 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// The pinata being hit: each hit shakes it, the bust opens the prizes.
+/// The pinata being hit: each hit shakes it, the bust opens the prizes and offers to continue.
 /// </summary>
 public class PinataPage : UIPage {
     public static bool isSuper;
@@ -16,5 +16,6 @@ public class PinataPage : UIPage {
     public void PinataBusted() {
         AudioController.Play("PinataBust");
         FPI.inst.loto.FinishPinata();
+        UI.GetButton("pinataContinue").gameObject.SetActive(true);
     }
 }

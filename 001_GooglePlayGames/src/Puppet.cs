@@ -38,11 +38,10 @@ public class Puppet : Pooled {
     }
 
     /// <summary>
-    /// A copy of an object already in the scene; it is not pooled by prefab.
+    /// A copy of an object already in the scene, active or hidden as it is; it is not pooled by prefab.
     /// </summary>
     public static GameObject instantiate(GameObject original) {
         GameObject go = (GameObject)UnityEngine.Object.Instantiate(original);
-        go.SetActive(true);
         go.SendMessage("OnInstantiate", SendMessageOptions.DontRequireReceiver);
         return go;
     }

@@ -12,10 +12,15 @@ public static class UI {
 
     public static FPI FPI { get { return global::FPI.inst; } }
 
+    /// <summary>
+    /// The interface camera, and the pages the game shows without loading them.
+    /// </summary>
     public static void Initialize() {
         GameObject go = new GameObject("uiCamera");
         Object.DontDestroyOnLoad(go);
         camera = go.AddComponent<Camera>();
+        PreloadPage("WhiteFlash2");
+        PreloadPage("pop_tutoPunchGlove");
     }
 
     /// <summary>

@@ -19,13 +19,13 @@ public class UIItem : MonoBehaviour {
 
     /// <summary>
     /// Calls the reactions that play on show (or, with shown false, on hide), and un-calls the
-    /// ones of the other way.
+    /// two-way ones of the other way (ShowHide on hide, HideShow on show).
     /// </summary>
     protected void React(bool shown, bool instant) {
         foreach (UIReaction reaction in reactions) {
             if (reaction.PlaysOn(shown))
                 reaction.Call(instant);
-            else if (reaction.PlaysOn(!shown))
+            else if (reaction.trigger == (shown ? ReactionTrigger.HideShow : ReactionTrigger.ShowHide))
                 reaction.UnCall(instant);
         }
     }

@@ -1,5 +1,7 @@
-// Stand-in for the Facebook SDK: FB calls answered at once through their callbacks, offline (no link, no login, no payment).
+// Stand-in for the Facebook SDK: FB calls answered at once through their callbacks, offline (no link, no login, no payment);
+// a graph query answers on the next frame, as over the network.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Facebook.Unity
 {
@@ -26,14 +28,36 @@ namespace Facebook.Unity
         long ErrorCode { get; }
     }
 
+    public interface IGraphResult : IResult
+    {
+        Texture2D Texture { get; }
+    }
+
+    public enum HttpMethod { GET }
+
     // The answer every call gets; a test may make its own to answer a callback otherwise.
-    public class FacebookResult : IAppLinkResult, IAccessTokenRefreshResult, IPayResult
+    public class FacebookResult : IAppLinkResult, IAccessTokenRefreshResult, IPayResult, IGraphResult
     {
         public string Error { get; set; }
         public string RawResult { get; set; }
         public bool Cancelled { get; set; }
         public string Url { get; set; }
         public long ErrorCode { get; set; }
+        public Texture2D Texture { get; set; }
+    }
+
+    // Answers a graph query in its first Update: a picture comes back as a blank 128x128 texture.
+    internal class GraphAnswer : MonoBehaviour
+    {
+        internal FacebookDelegate<IGraphResult> callback;
+
+        void Update()
+        {
+            FacebookResult result = new FacebookResult();
+            result.Texture = new Texture2D(128, 128);
+            Destroy(gameObject);
+            callback(result);
+        }
     }
 
     public static class Constants
@@ -64,6 +88,13 @@ namespace Facebook.Unity
             e.valueToSum = valueToSum;
             e.parameters = parameters;
             loggedEvents.Add(e);
+        }
+
+        public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
+        {
+            GameObject go = new GameObject("FB.API");
+            go.hideFlags = HideFlags.HideAndDontSave;
+            go.AddComponent<GraphAnswer>().callback = callback;
         }
 
         // No link opened the app.

@@ -1,5 +1,5 @@
 using System;
-using UnityEngine;
+using Facebook.Unity;
 
 namespace GS {
     /// <summary>
@@ -20,8 +20,10 @@ namespace GS {
         /// Loads the friend's picture into the entry's face, then calls done.
         /// </summary>
         public void LoadFriendsAvatar(FacebookEntry entry, Action done) {
-            entry.face = new Texture2D(128, 128);
-            done();
+            FB.API("/" + entry.id + "/picture?type=square&width=128&height=128", HttpMethod.GET, result => {
+                entry.face = result.Texture;
+                done();
+            });
         }
     }
 }
