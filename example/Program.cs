@@ -8,7 +8,8 @@ public static class Program {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 600;
 
         GameObject camera = new GameObject("gameCamera", typeof(Camera), typeof(Cameraman), typeof(GameHelper));
-        GameObject hero = new GameObject("hero", typeof(Puppet), typeof(FakeCollider), typeof(tk2dSpriteAnimator), typeof(MainChar));
+        GameObject hero = new GameObject("hero", typeof(Puppet), typeof(FakeCollider), typeof(tk2dSpriteAnimator), typeof(Renderer), typeof(MainChar));
+        new GameObject("AnchorPunchGlove").transform.parent = hero.transform;
         hero.transform.position = new Vector3(0, 300, 0);
         new GameObject("FPI", typeof(FPI));
 
