@@ -122,6 +122,7 @@ public class HeroTests {
         Renderer far = Firework(10000), near = Firework(0);
         Engine.Run(3);
         Assert.True(near.enabled && near.transform.position.y > 0 && Xy(near, hero) < 100);
+        hero.transform.position = new Vector3(0, 5000, 0);
         Engine.Run(12);
         hero.transform.position = near.transform.position;
         Engine.Step();

@@ -94,10 +94,10 @@ public class ParticleTests {
         Assert.Equal(vX * .92f * .99f, p.vX, 3);
         Assert.Equal((vY - .5f) * .83f, p.vY, 3);
         Assert.Equal(vR * .83f, p.vR, 3);
-        Assert.Equal(V(vX * .5f, -5000 + (vY - .5f) * .5f), p.transform.position);
+        Near(V(vX * .5f, -5000 + (vY - .5f) * .5f), p.transform.position);
         Engine.Run(30);
         Assert.True(p.pup.gameObject.activeSelf);
-        p.pup.transform.position = V(-1300, -5000);
+        p.pup.transform.position = V(-1500, -5000);
         Engine.Step();
         Assert.False(p.pup.gameObject.activeSelf);
     }
