@@ -84,10 +84,15 @@ public class ClockAndSaleTests {
         Master.caller.Listen("DoubleMoneyFinished", () => finished++);
         P.willDoubleMoney = 2;
         T.doubleMoneyTimeLeft = -5;
-        typeof(Loto).GetMethod("BeginTwiceMoneyForRealReal", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        Master.caller.Call("newGameplaySession");
+        Assert.True(GameMaster.ingame);
         Assert.Equal(2 * 60 * CharacterStats.cashDoublerTime, T.doubleMoneyTimeLeft);
         Assert.Equal(2, begun);
         Assert.Equal(0, P.willDoubleMoney);
+        Master.caller.Call("beginDebrief");
+        Assert.False(GameMaster.ingame);
+        Master.caller.Call("newGameplaySession");
+        Assert.Equal(2, begun);
 
         UIPage shop = UI.GetPage("sc_shop", true);
         shop.Show();
@@ -97,11 +102,11 @@ public class ClockAndSaleTests {
         Assert.InRange(T.doubleMoneyTimeLeft, 1695, 1700);
         Assert.Equal("4", shop.transform.Find("chiliBomb").GetComponent<tk2dTextMesh>().text);
 
-        RealTimeClock.stopDoublemoneyDecrease = true;
+        FPI.inst.BeginPinataBought(false);
         T.lastDoubleMoneyUpdate = T.now - 100;
         Engine.Run(60);
-        RealTimeClock.stopDoublemoneyDecrease = false;
         Assert.InRange(T.doubleMoneyTimeLeft, 1695, 1700);
+        FPI.inst.pinataContinue(null);
         Assert.Equal(0, finished);
 
         T.lastDoubleMoneyUpdate = T.now - 1800;
@@ -153,6 +158,14 @@ public class ClockAndSaleTests {
         FlashSale.checkSale();
         Assert.Equal(new[] { "t30_everything", P.currentSale }, T.flashSold);
         Assert.NotEqual("t30_everything", P.currentSale);
+
+        FPI.FinishSale();
+        FPI.FinishSale();
+        Master.caller.Call("newGameplaySession");
+        Assert.Null(P.currentSale);
+        P.currentSale = "t10_starter";
+        Master.caller.Call("newGameplaySession");
+        Assert.Equal("t10_starter", P.currentSale);
     }
 
     static GameObject Marker(UIPage page) {

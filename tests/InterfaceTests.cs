@@ -74,7 +74,7 @@ public class InterfaceTests {
     [Fact]
     public void GafTransitionHoldsMidwayAndShadesNest() {
         Begin();
-        GameMaster.ingame = true;
+        Master.caller.Call("newGameplaySession");
         GameObject shade = Obj("shade", null, typeof(UIPage)), shade2 = Obj("shade2", null, typeof(UIPage));
         GameObject popup = Obj("popup", null, typeof(UIPage), typeof(UIReactionShade2));
         GameObject tr = Obj("transition", null, typeof(MovieClip), typeof(TransitionGAF), typeof(UIReactionShade2), typeof(UIReactionSound), typeof(UIReactionGAFAnim));
@@ -114,14 +114,16 @@ public class InterfaceTests {
     public void ReturnRunsTheMethodWhileShown() {
         Begin();
         GameObject go = Obj("options", null, typeof(UIPage));
-        Get<UIReactionReturn>(Obj("back", go, typeof(UIReactionReturn))).function = "HideMe";
+        Get<UIReactionReturn>(Obj("back", go, typeof(UIReactionReturn))).function = "DecideNextDebriefScreen";
         go.SetActive(true);
-        UIPage page = Get<UIPage>(go);
-        Assert.False(Master.caller.Echo("return"));
-        page.Show();
-        Assert.True(Master.caller.Echo("return"));
-        Assert.False(page.isShown);
-        Assert.False(Master.caller.Echo("return"));
+        int debriefs = 0;
+        Master.caller.Listen("beginDebrief", () => debriefs++);
+        for (int i = 0; i < 2; i++) {
+            Input.PressKey(KeyCode.Escape);
+            Engine.Run(2);
+            Assert.Equal(i, debriefs);
+            Get<UIPage>(go).Show();
+        }
     }
 
     [Fact]

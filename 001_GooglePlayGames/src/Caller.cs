@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Named events: Call runs every listener of a name, Echo asks every echo listener of a name and
-/// gathers the answers.
+/// gathers the answers. A delegate listens once to a name.
 /// </summary>
 public class Caller {
     Dictionary<string, List<Delegate>> listeners = new Dictionary<string, List<Delegate>>();
@@ -15,7 +15,8 @@ public class Caller {
             list = new List<Delegate>();
             all[name] = list;
         }
-        list.Add(d);
+        if (!list.Contains(d))
+            list.Add(d);
     }
 
     static void Remove(Dictionary<string, List<Delegate>> all, string name, Delegate d) {

@@ -28,6 +28,14 @@ public class FPI : MonoBehaviour {
         RealTimeClock.Initialize();
     }
 
+    /// <summary>
+    /// The back key (Android's back button) goes to the shown pages' return reactions.
+    /// </summary>
+    void Update() {
+        if (Input.GetKeyDown(KeyCode.Escape))
+            Master.caller.Echo("return");
+    }
+
     public static bool shopShown {
         get {
             UIPage shop = UI.GetPage("sc_shop");
@@ -74,9 +82,11 @@ public class FPI : MonoBehaviour {
     }
 
     /// <summary>
-    /// The first call opens sc_pinata; the second sets the pinata up on the shown page.
+    /// The first call opens sc_pinata; the second sets the pinata up on the shown page. Double money
+    /// waits until the pinata ends.
     /// </summary>
     public void BeginPinataBought(bool super) {
+        RealTimeClock.stopDoublemoneyDecrease = true;
         loto.BeginPinata(super);
         loto.BeginPinata(super);
     }
