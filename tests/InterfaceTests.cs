@@ -104,10 +104,18 @@ public class InterfaceTests {
         Engine.Run(10);
         Assert.False(t.isShown);
         Assert.Contains("swoosh", AudioController.played);
+        int plays = AudioController.played.Count;
+        t.Hide(true);
+        Assert.Equal(plays, AudioController.played.Count);
+        Get<UIPage>(popup).Hide();
         Get<UIPage>(popup).Hide();
         Assert.Null(GameObject.Find("shade(Clone)"));
         Get<UIPage>(popup).Show();
         Assert.NotNull(GameObject.Find("shade(Clone)"));
+        t.Show();
+        Engine.Run(5);
+        t.Hide(true);
+        Assert.Null(GameObject.Find("shade2(Clone)"));
     }
 
     [Fact]

@@ -20,6 +20,7 @@ static class Play {
         UIControl.canControl = true;
         FPI.bonusPercentAppear = null;
         Loto.isSuper = false;
+        RealTimeClock.stopDoublemoneyDecrease = false;
         MissionMaster2.counts.Clear();
         Undo(typeof(Master), "mandatoryInitialized");
         Undo(typeof(RealTimeClock), "initialized");

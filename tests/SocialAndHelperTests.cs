@@ -53,7 +53,7 @@ public class SocialAndHelperTests {
     static string Press(MenuBase menu, string button) {
         int n = LogView.lines.Count;
         MenuBase.pressed = button;
-        menu.OnGUI();
+        Engine.Step();
         return LogView.lines.Count > n ? LogView.lines[n] : null;
     }
 
@@ -68,6 +68,7 @@ public class SocialAndHelperTests {
         MenuBase links = Menu("AppLinks");
         Assert.Equal("Empty Response", Press(links, "Get App Link"));
         Assert.Null(Press(links, "Fetch Deferred App Link"));
+        Assert.Null(MenuBase.pressed);
         Constants.IsMobile = true;
         try {
             Assert.Equal("Empty Response", Press(links, "Fetch Deferred App Link"));

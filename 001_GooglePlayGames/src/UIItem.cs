@@ -19,13 +19,13 @@ public class UIItem : MonoBehaviour {
 
     /// <summary>
     /// Calls the reactions that play on show (or, with shown false, on hide), and un-calls the
-    /// two-way ones of the other way (ShowHide on hide, HideShow on show).
+    /// two-way ones of the other way (ShowHide and ShowThenHide on hide, HideShow on show).
     /// </summary>
     protected void React(bool shown, bool instant) {
         foreach (UIReaction reaction in reactions) {
             if (reaction.PlaysOn(shown))
                 reaction.Call(instant);
-            else if (reaction.trigger == (shown ? ReactionTrigger.HideShow : ReactionTrigger.ShowHide))
+            else if (shown ? reaction.trigger == ReactionTrigger.HideShow : reaction.trigger == ReactionTrigger.ShowHide || reaction.trigger == ReactionTrigger.ShowThenHide)
                 reaction.UnCall(instant);
         }
     }

@@ -17,7 +17,12 @@ public class UIPage : UIItem {
         React(true, instant);
     }
 
+    /// <summary>
+    /// A page already hidden stays as it is.
+    /// </summary>
     public virtual void Hide(bool instant = false, bool noReaction = false) {
+        if (!isShown)
+            return;
         isShown = false;
         if (!noReaction)
             React(false, instant);

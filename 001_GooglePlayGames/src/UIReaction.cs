@@ -15,13 +15,14 @@ public enum ReactionTrigger {
 
 /// <summary>
 /// Something an interface item does when it is shown or hidden. With interrupt, a new call kills
-/// the tween the last one left running.
+/// the tween the last one left running. Only a called reaction is un-called, once.
 /// </summary>
 public class UIReaction : MonoBehaviour {
     public ReactionTrigger trigger = ReactionTrigger.ShowHide;
     public bool interrupt = true;
     protected UIItem myItem;
     protected Tween tween;
+    bool called;
 
     protected virtual void Awake() {
         myItem = GetComponent<UIItem>();
@@ -34,10 +35,14 @@ public class UIReaction : MonoBehaviour {
     }
 
     public void Call(bool instant) {
+        called = true;
         OnCalled(instant);
     }
 
     public void UnCall(bool instant) {
+        if (!called)
+            return;
+        called = false;
         OnUnCalled(instant);
     }
 

@@ -6,7 +6,8 @@ namespace Facebook.Unity.Example
 {
     public abstract class MenuBase : MonoBehaviour
     {
-        // The label of the button the host pressed; taken by the Button that has it.
+        // The label of the button the host pressed; taken by the Button that has it in the next GUI
+        // pass, and gone after that pass.
         public static string pressed;
         // Text the host typed; taken by the next text field.
         public static string typed;
@@ -17,8 +18,17 @@ namespace Facebook.Unity.Example
 
         protected abstract void GetGui();
 
-        // The engine sends no OnGUI: the host calls it.
-        public void OnGUI()
+        static MenuBase()
+        {
+            Engine.guiPassEnded += EndPress;
+        }
+
+        static void EndPress()
+        {
+            pressed = null;
+        }
+
+        protected void OnGUI()
         {
             GetGui();
         }

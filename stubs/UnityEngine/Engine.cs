@@ -12,9 +12,12 @@ namespace UnityEngine
         static List<Object> doomed = new List<Object>();
         static List<KeyValuePair<Object, double>> doomedLater = new List<KeyValuePair<Object, double>>();
         static bool inFrame;
+        // Run after each frame's GUI pass.
+        internal static Action guiPassEnded;
 
         // One frame: time advances 1/60 s; each active, enabled MonoBehaviour gets Start (the first time)
-        // and Update; due coroutines go on; then LateUpdate; then the objects destroyed in the frame go.
+        // and Update; due coroutines go on; then LateUpdate, then OnGUI; then the objects destroyed in
+        // the frame go.
         // Objects made during the frame join from the next one.
         public static void Step()
         {
@@ -42,6 +45,9 @@ namespace UnityEngine
                 coroutines.RemoveAll(IsDone);
                 foreach (MonoBehaviour mb in scripts)
                     if (mb.started && Runs(mb)) mb.Call("LateUpdate");
+                foreach (MonoBehaviour mb in scripts)
+                    if (mb.started && Runs(mb)) mb.Call("OnGUI");
+                if (guiPassEnded != null) guiPassEnded();
             }
             finally
             {
