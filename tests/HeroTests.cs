@@ -41,7 +41,7 @@ public class HeroTests {
         Tap();
         Assert.Equal(40.5f, hero.vY);
         while (hero.vY > 4) Engine.Step();
-        Engine.Run(16);
+        Engine.Run(17);
         Assert.IsType<MainCharStatePogo>(hero.currentState);
         Engine.Step();
         Assert.IsType<MainCharState>(hero.currentState);
@@ -120,6 +120,7 @@ public class HeroTests {
         MainChar hero = Hero();
         int blasts = Blasts();
         Renderer far = Firework(10000), near = Firework(0);
+        Assert.InRange(near.transform.rotation.eulerAngles.z, 330, 359.5f);
         Engine.Run(3);
         Assert.True(near.enabled && near.transform.position.y > 0 && Xy(near, hero) < 100);
         hero.transform.position = new Vector3(0, 5000, 0);
@@ -130,7 +131,9 @@ public class HeroTests {
         Assert.Equal(40, hero.vY);
         Assert.NotNull(GameObject.Find("ExplosionFirework"));
         Assert.NotNull(GameObject.Find("FireworkPart"));
-        Engine.Run(35);
+        Engine.Run(34);
+        Assert.True(near.gameObject.activeSelf);
+        Engine.Step();
         Assert.False(near.gameObject.activeSelf);
         Engine.Run(28);
         Assert.True(far.enabled);

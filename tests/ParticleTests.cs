@@ -119,6 +119,13 @@ public class ParticleTests {
         PuppetMaster.caller.Call("noGravity");
         Assert.Equal(.025f, q.pup.time.timeScale);
         Assert.Equal(0, q.pup.GetComponentsInChildren<BaseParticle>()[1].fY);
+        q.pup.stack = new System.Collections.Generic.Stack<GameObject>();
+        q.pup.Pool();
+        Pooled.instantiate("", Vector3.zero, q.pup.stack).GetComponent<NormalParticleExplosion>().explode(Vector3.zero);
+        BaseParticle r = q.pup.GetComponentsInChildren<BaseParticle>()[1];
+        float rY = r.vY;
+        Engine.Step();
+        Assert.Equal(rY - 1, r.vY, 3);
     }
 
     [Fact]
@@ -236,7 +243,7 @@ public class ParticleTests {
         worm.front = parts[1];
         worm.back = parts[3];
         worm.toMove = Child(go, typeof(tk2dSprite)).transform;
-        Child(go, typeof(ShadowCaster));
+        Child(go, typeof(Renderer)).gameObject.AddComponent<ShadowCaster>();
         worm.toFollow = MainChar.instance.transform;
         go.SetActive(true);
         return worm;
@@ -255,11 +262,16 @@ public class ParticleTests {
         for (int i = 1; i < 5; i++)
             Assert.Equal(50, (t.GetChild(i).position - t.GetChild(i - 1).position).magnitude, 3);
         Assert.Equal((worm.front.position + worm.back.position) * .5f, worm.toMove.position);
+        worm.pup.stack = new System.Collections.Generic.Stack<GameObject>();
         worm.SendMessage("Explode");
         GameObject splurt = GameObject.Find("EnemyExplosionSplurt");
         Assert.Equal(t.GetChild(4).position, splurt.transform.position);
         Assert.Equal(new Color(4, 1, 0, .8f), splurt.GetComponent<ParticleSystem>().startColor);
         Assert.True(splurt.GetComponent<EnemySplurt>().isImportant);
-        Assert.False(t.GetChild(6).gameObject.activeSelf || worm.gameObject.activeSelf);
+        Assert.False(t.GetChild(6).GetComponent<Renderer>().enabled || worm.gameObject.activeSelf);
+        Engine.Run(60);
+        Assert.Null(GameObject.Find("EnemyExplosionSplurt"));
+        Assert.Same(worm.gameObject, Pooled.instantiate("", Vector3.zero, worm.pup.stack));
+        Assert.True(t.GetChild(6).GetComponent<Renderer>().enabled);
     }
 }

@@ -13,13 +13,25 @@ public class NormalParticleExplosion : MonoBehaviour {
     protected Puppet pup;
     protected BaseParticle[] parts;
     Vector3[] startPositions;
+    float[] startFalls;
 
     protected virtual void Awake() {
         pup = GetComponent<Puppet>();
         parts = GetComponentsInChildren<BaseParticle>(true);
         startPositions = new Vector3[parts.Length];
-        for (int i = parts.Length; i-- > 0; )
+        startFalls = new float[parts.Length];
+        for (int i = parts.Length; i-- > 0; ) {
             startPositions[i] = parts[i].transform.localPosition;
+            startFalls[i] = parts[i].fY;
+        }
+    }
+
+    /// <summary>
+    /// Pooled, a weightless burst gets its weight back for the next spawn.
+    /// </summary>
+    void OnPool() {
+        for (int i = parts.Length; i-- > 0; )
+            parts[i].fY = startFalls[i];
     }
 
     public void explode(Vector3 position) {

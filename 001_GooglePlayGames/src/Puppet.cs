@@ -46,8 +46,12 @@ public class Puppet : Pooled {
         return go;
     }
 
+    /// <summary>
+    /// Its time goes back to normal, to be spawned again as new.
+    /// </summary>
     public override void Pool() {
         CancelEverything();
+        time.FinishTimeScale();
         base.Pool();
     }
 
@@ -58,6 +62,8 @@ public class Puppet : Pooled {
     void Update() {
         if (!runs)
             return;
+        // A wait set during this update counts from the next one.
+        Job[] due = waits.ToArray();
         foreach (Job job in updates.ToArray()) {
             if (!updates.Contains(job))
                 continue;
@@ -65,7 +71,7 @@ public class Puppet : Pooled {
                 updates.Remove(job);
             job.action();
         }
-        foreach (Job job in waits.ToArray()) {
+        foreach (Job job in due) {
             if (!waits.Contains(job))
                 continue;
             job.ticks -= job.phase == UpdatePhase.TimeScalable ? time.timeScale : 1;

@@ -1,9 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// A shadow kept on the ground (y 0) under what it belongs to; pooled, it is hidden.
+/// A shadow kept on the ground (y 0) under what it belongs to; pooled, it is hidden until its owner
+/// is spawned again.
 /// </summary>
 public class ShadowCaster : MonoBehaviour {
+    void OnEnable() {
+        GetComponent<Renderer>().enabled = true;
+    }
+
     void LateUpdate() {
         Vector3 pos = transform.position;
         pos.y = 0;
@@ -11,6 +16,6 @@ public class ShadowCaster : MonoBehaviour {
     }
 
     public void OnPool() {
-        gameObject.SetActive(false);
+        GetComponent<Renderer>().enabled = false;
     }
 }

@@ -8,25 +8,40 @@ namespace UnityEngine
     {
         public Color startColor = Color.white;
         public float startLifetime = 1;
+        // Seconds it emits; one that does not loop stops by itself after them.
+        public float duration = 5;
+        public bool loop = true;
         bool playing, paused, everPlayed;
         double stoppedAt, playedSince;
         float playedBefore;
         CollisionModule collisionModule = new CollisionModule();
 
-        public bool isPlaying => playing;
+        public bool isPlaying { get { EndIfDone(); return playing; } }
         public bool isPaused => paused;
 
         // Seconds of game time played since the start, paused time left out.
         public float time
         {
-            get => playing ? playedBefore + (float)(Time.now - playedSince) : playedBefore;
+            get { EndIfDone(); return played; }
             set { playedBefore = value; playedSince = Time.now; }
+        }
+
+        float played => playing ? playedBefore + (float)(Time.now - playedSince) : playedBefore;
+
+        // A system that does not loop stops when it has played its duration.
+        void EndIfDone()
+        {
+            if (!playing || loop || played < duration) return;
+            stoppedAt = playedSince + duration - playedBefore;
+            playedBefore = duration;
+            playing = false;
         }
 
         public CollisionModule collision => collisionModule;
 
         public void Play()
         {
+            EndIfDone();
             if (playing) return;
             if (!paused) playedBefore = 0;
             playing = true;
@@ -37,6 +52,7 @@ namespace UnityEngine
 
         public void Pause()
         {
+            EndIfDone();
             if (!playing) return;
             playedBefore = time;
             playing = false;
@@ -45,6 +61,7 @@ namespace UnityEngine
 
         public void Stop()
         {
+            EndIfDone();
             if (!playing && !paused) return;
             playedBefore = time;
             playing = false;
@@ -55,6 +72,7 @@ namespace UnityEngine
         // True while playing or paused, and for startLifetime seconds after Stop, while its last particles live.
         public bool IsAlive()
         {
+            EndIfDone();
             return playing || paused || (everPlayed && Time.now < stoppedAt + startLifetime);
         }
 

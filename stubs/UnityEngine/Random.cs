@@ -13,8 +13,9 @@ namespace UnityEngine
         // A number from min to max, both included.
         public static float Range(float min, float max) => min + (max - min) * value;
 
-        // A whole number from min (included) to max (excluded); min when max is not above it.
-        public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
+        // A whole number from min (included) to max (excluded); reversed bounds are swapped; min when
+        // they are equal.
+        public static int Range(int min, int max) => max < min ? source.Next(max, min) : max == min ? min : source.Next(min, max);
 
         internal static void Reseed() { source = new System.Random(); }
     }
