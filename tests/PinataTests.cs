@@ -64,24 +64,34 @@ public class PinataTests {
         Loto loto = Open(true, 1, 1);
         Progress p = SaveObject.Get<Progress>();
         p.candiesTotal = 5;
-        new GameObject("upgrade", typeof(ShopItem), typeof(tk2dTextMesh)).GetComponent<ShopItem>().stat = "chestLevel";
         Tap("pinataButton", 7);
         Random.InitState(327);
         Tap("pinataButton");
+        Transform page = UI.GetPage("sc_pinata").transform;
+        PinataCard[] cards = Cards();
+        foreach (PinataCard c in cards)
+            Assert.InRange(c.transform.position.y - page.Find("bonusPlaceStart").position.y, 0, 40);
+        Engine.Run(30);
+        for (int i = 0; i < 7; i++) {
+            Assert.Equal(page.Find("bonusPlace" + (4 + i)).position, cards[i].transform.position);
+            Assert.Equal(i, System.Array.FindIndex(cards, c => c.transform.position == cards[i].transform.position));
+        }
 
         Assert.Equal(new List<float> { 0.75f, 0.75f, 4, 0.1f, 0.99f, 0.2f, 0.1f }, loto.prevPrizes);
         string[] shown = { "discount", "twiceMoney", "fuelFajita", "coins", "shard", "coins", "coins" };
-        PinataCard[] cards = Cards();
         for (int i = 0; i < 7; i++)
             Assert.Equal("pinata_card_" + shown[i], cards[i].GetComponent<tk2dSprite>().spriteName);
         Assert.Equal(4, p.money);
         Assert.Equal(1, p.fuelFajita);
         Assert.Equal(1, p.willDoubleMoney);
         Assert.Equal(0.75f, p.discounts["chestLevel"]);
+        Assert.Equal("chestLevel -25%", cards[0].GetComponent<tk2dTextMesh>().text);
+        Assert.Equal(1, p.shards);
         Assert.Equal(0, SaveObject.Get<KongStats>().nSP);
         Assert.Equal(1, SaveObject.Get<KongStats>().nP);
         Assert.Equal(1, MissionMaster2.counts["pinataOpened"]);
-        Assert.True(File.Exists(Path.Combine(folder, "_save_")));
+        SaveObject.Initialize("_save_");
+        Assert.Equal(1, SaveObject.Get<Progress>().shards);
     }
 
     [Fact]
@@ -208,6 +218,22 @@ public class PinataTests {
         Assert.Equal(1, p.chiliBomb);
         Assert.Equal("1", chili.GetComponent<tk2dTextMesh>().text);
         Assert.Equal(new ShopItem[] { chili.GetComponent<ConsumableButton>() }, Master.caller.Echo<ShopItem>("chiliBomb"));
-        Assert.Empty(Master.caller.Echo<ShopItem>("getAvailableDiscounts"));
+        UIButton chest = UI.GetButton("chestLevel");
+        Assert.Equal(new ShopItem[] { chest.GetComponent<ShopItem>() }, Master.caller.Echo<ShopItem>("getAvailableDiscounts"));
+
+        float left = -1;
+        Master.caller.Listen<float>("UpdatePinataTime", s => left = s);
+        ShopItem.AddDiscount("chestLevel", 0.75f);
+        p.money = 1751;
+        for (int i = 0; i < 3; i++)
+            chest.SendMessage("OnMouseDown");
+        Assert.Equal(1, p.money);
+        Assert.Equal(2, p.chestLevel);
+        Engine.Run(120);
+        Assert.True(left > 0);
+        p.chestLevel = 10;
+        p.money = 5000;
+        chest.SendMessage("OnMouseDown");
+        Assert.Equal(10, p.chestLevel);
     }
 }

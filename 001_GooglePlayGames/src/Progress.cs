@@ -1,12 +1,13 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// What the player has: money, consumables, unlocks, records and the flash sale in progress.
+/// What the player has: money, shards, consumables, unlocks, records and the flash sale in progress.
 /// </summary>
 public class Progress {
     public float money;
     public int chestLevel;
     public int candiesTotal;
+    public int shards;
     public bool firstLaunch;
     public int chiliBomb;
     public int fuelFajita;

@@ -2,12 +2,14 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// A product of the shop: bought with the player's money, it adds one to the Progress count its
-/// stat names. It offers itself for a pinata discount until it has one.
+/// A product of the shop: selected, it is bought with the player's money and adds one to the
+/// Progress count its stat names, up to max. It offers itself for a pinata discount until it has
+/// one; the next purchase pays the price times that discount and spends it.
 /// </summary>
 public class ShopItem : MonoBehaviour {
     public string stat;
     public float price;
+    public int max = int.MaxValue;
 
     protected virtual void Awake() {
         Master.caller.ListenEcho<ShopItem>("getAvailableDiscounts", canBeDiscountedCallback);
@@ -33,11 +35,20 @@ public class ShopItem : MonoBehaviour {
         GetComponentInChildren<tk2dTextMesh>(true).text = countField.GetValue(SaveObject.Get<Progress>()).ToString();
     }
 
+    void OnSelect() {
+        TryToBuy();
+    }
+
     public void TryToBuy() {
         Progress progress = SaveObject.Get<Progress>();
-        if (progress.money < price)
+        float cost = price;
+        float discount;
+        if (progress.discounts.TryGetValue(stat, out discount))
+            cost *= discount;
+        if (progress.money < cost || (int)countField.GetValue(progress) >= max)
             return;
-        progress.money -= price;
+        progress.money -= cost;
+        progress.discounts.Remove(stat);
         countField.SetValue(progress, (int)countField.GetValue(progress) + 1);
         UpdateMe();
     }

@@ -10,7 +10,8 @@ namespace UnityEngine
     // "child/path: Type, Type" (missing parents are made too; "child/path:" has no components);
 
     // "#" lines are comments. A component may set fields: "Type{field=value; field=child/path}", where
-    // a field holding an object takes the child at that path. A prefab is not in the scene:
+    // a field holding an object takes the child at that path; "Transform{localPosition=x y z}" places
+    // the object. A prefab is not in the scene:
     // Instantiate clones it into the scene.
     public static class Resources
     {
@@ -70,8 +71,8 @@ namespace UnityEngine
                     string typeName = entry.Trim();
                     int brace = typeName.IndexOf('{');
                     Type type = FindType(brace < 0 ? typeName : typeName.Substring(0, brace));
-                    if (type == null || type == typeof(Transform)) continue;
-                    Component component = target.AddComponent(type);
+                    if (type == null) continue;
+                    Component component = type == typeof(Transform) ? target.transform : target.AddComponent(type);
                     if (brace >= 0) settings.Add(new KeyValuePair<Component, string>(component, typeName.Substring(brace + 1).TrimEnd('}')));
                 }
             }
@@ -86,18 +87,27 @@ namespace UnityEngine
             FieldInfo field = null;
             for (Type t = component.GetType(); field == null && t != null; t = t.BaseType)
                 field = t.GetField(assignment[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Type type = field.FieldType;
+            PropertyInfo property = field == null ? component.GetType().GetProperty(assignment[0].Trim()) : null;
+            Type type = field != null ? field.FieldType : property.PropertyType;
             string text = assignment[1].Trim();
             object value;
-            if (typeof(Object).IsAssignableFrom(type))
+            if (type == typeof(Vector3))
+            {
+                string[] xyz = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                value = new Vector3(Number(xyz[0]), Number(xyz[1]), Number(xyz[2]));
+            }
+            else if (typeof(Object).IsAssignableFrom(type))
             {
                 GameObject go = root.transform.Find(text).gameObject;
                 value = type == typeof(GameObject) ? (object)go : go.GetComponent(type);
             }
             else if (type.IsEnum) value = Enum.Parse(type, text);
             else value = Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
-            field.SetValue(component, value);
+            if (field != null) field.SetValue(component, value);
+            else property.SetValue(component, value);
         }
+
+        static float Number(string text) => float.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
 
         static GameObject Child(GameObject root, string path)
         {
