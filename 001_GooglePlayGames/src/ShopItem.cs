@@ -45,11 +45,12 @@ public class ShopItem : MonoBehaviour {
         float discount;
         if (progress.discounts.TryGetValue(stat, out discount))
             cost *= discount;
-        if (progress.money < cost || (int)countField.GetValue(progress) >= max)
+        int count = (int)countField.GetValue(progress);
+        if (progress.money < cost || count >= max)
             return;
         progress.money -= cost;
         progress.discounts.Remove(stat);
-        countField.SetValue(progress, (int)countField.GetValue(progress) + 1);
+        countField.SetValue(progress, count + 1);
         UpdateMe();
     }
 

@@ -54,7 +54,7 @@ namespace UnityEngine
         {
             EndIfDone();
             if (!playing) return;
-            playedBefore = time;
+            playedBefore = played;
             playing = false;
             paused = true;
         }
@@ -63,7 +63,7 @@ namespace UnityEngine
         {
             EndIfDone();
             if (!playing && !paused) return;
-            playedBefore = time;
+            playedBefore = played;
             playing = false;
             paused = false;
             stoppedAt = Time.now;

@@ -15,7 +15,7 @@ namespace UnityEngine
 
         // A whole number from min (included) to max (excluded); reversed bounds are swapped; min when
         // they are equal.
-        public static int Range(int min, int max) => max < min ? source.Next(max, min) : max == min ? min : source.Next(min, max);
+        public static int Range(int min, int max) => max == min ? min : source.Next(System.Math.Min(min, max), System.Math.Max(min, max));
 
         internal static void Reseed() { source = new System.Random(); }
     }
