@@ -209,13 +209,14 @@ public class HeroTests {
         MainChar hero = Hero();
         FuelFajita fuel = Helper<FuelFajita>();
         Engine.Run(20);
+        Cameraman.inst.transform.position = new Vector3(1000, 0, 0);
         GameMaster.caller.Call("LaunchBegin");
         Vector3 at = fuel.transform.position;
         GameMaster.caller.Call("translateThem", 100f);
         Assert.Equal(at, fuel.transform.position);
         hero.transform.position = new Vector3(5000, 0, 0);
         Engine.Run(300);
-        Assert.True(((Vector2)fuel.transform.position - new Vector2(-200, 500)).magnitude < 500);
+        Assert.True(((Vector2)fuel.transform.position - new Vector2(800, 500)).magnitude < 500);
         GameMaster.caller.Call("callFuel");
         for (int i = 0; i < 100 && fuel.gameObject.activeSelf; i++) {
             Assert.Equal(GameState.Stop, PuppetMaster.gameState);

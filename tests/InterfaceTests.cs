@@ -46,6 +46,9 @@ public class InterfaceTests {
         Assert.Equal(colors[4], Get<tk2dTextMesh>(go, "cardText").color);
         go.transform.Find("Yes").SendMessage("OnMouseDown");
         Assert.Equal("yes", said);
+        pop.Show("t", "c", "d", "ui_icon_bb_gummy");
+        foreach (string f in new[] { "Yes", "No" }) go.transform.Find(f).SendMessage("OnMouseDown");
+        Assert.Equal("yes", said);
         pop.Show("t", "c", "d", "ui_icon_large_bb_pollo");
         Engine.Run(48);
         Assert.Null(UI.GetPage("sc_polloReveal"));
@@ -231,6 +234,7 @@ public class InterfaceTests {
         for (int i = 0; i < 5; i++) {
             gos[i] = Obj("w" + i, null, typeof(tk2dSprite), kinds[i]);
             if (i < 4) Set(gos[i].GetComponent(kinds[i]), "initialDelay", 0.5f);
+            gos[i].transform.localPosition = new Vector3(0, 0, 5);
             gos[i].SetActive(true);
             was[i] = State(gos[i]);
         }
@@ -250,6 +254,7 @@ public class InterfaceTests {
         }
         Engine.Run(5);
         for (int i = 0; i < 5; i++) Assert.NotEqual(was[i], State(gos[i]));
+        Assert.Equal(5, gos[1].transform.localPosition.z);
     }
 
     [Fact]

@@ -54,6 +54,12 @@ public class ParticleTests {
         f.pup.time.timeScale = 1;
         Engine.Run(120);
         Assert.False(f.pup.gameObject.activeSelf);
+        f.vX = 1000;
+        for (int i = 0; i < 40; i++) {
+            float z = f.transform.eulerAngles.z;
+            if (i % 2 == 0) f.update(); else f.updateNoTime();
+            Assert.InRange(Mathf.Abs((f.transform.eulerAngles.z - z + 540) % 360 - 180), 0, 52.6f);
+        }
     }
 
     static FeatherParticleExplosion Feathers(bool feather) {

@@ -146,11 +146,12 @@ public class RewardTests {
     }
 
     [Fact]
-    public void PlainDiamondPopsOnItsOwnTimeWithoutPopupInTimeAttackAndPaysNothing() {
+    public void PlainDiamondPopsOnItsOwnTimeWithoutPopupInTimeAttackPaysNothingAndBursts() {
         MainChar hero = Begin();
         SaveObject.Get<Progress>().timeAttackOpen = true;
         WormDiamond diamond = Place<WormDiamond>();
         diamond.numDiamonds = 5;
+        hero.transform.position = new Vector3(0, 100000, 0);
         diamond.SendMessage("OnInstantiate");
         diamond.time.localTimeScale = .5f;
         diamond.time.update2TimeScale2();
@@ -160,7 +161,9 @@ public class RewardTests {
         Assert.Equal(1, diamond.transform.localScale.x, 3);
         Assert.Null(GameObject.Find("popup"));
         Assert.Equal(0, hero.gold);
-        Assert.True(hero.doNotDie);
+        RunWhile(diamond.gameObject);
+        Assert.False(hero.doNotDie);
+        Assert.True(GameHelper.instance.canFinish);
     }
 
     [Fact]

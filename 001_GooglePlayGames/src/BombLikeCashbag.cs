@@ -21,7 +21,7 @@ public class BombLikeCashbag : CashBag {
         else {
             bomb.parent = transform;
             bomb.transform.localPosition = startPos;
-            bomb.rotation = new Quaternion();
+            bomb.rotation = Quaternion.identity;
             bomb.localScale = new Vector3(1,1,1);
         }
         transform.localScale = new Vector3(1,1,1);
@@ -45,7 +45,7 @@ public class BombLikeCashbag : CashBag {
     public override void Go() {
         base.Go();
         transform.parent = GameHelper.instance.camera.transform;
-        trans.rotation = new Quaternion();
+        trans.rotation = Quaternion.identity;
         Vector3 posEnd = posToGo;
         // timeDelay picks the offset: above 0.001 up to 0.1 gives (-200, 300), above 0.1 gives
         // (-200, -300), otherwise random within 100 each way.

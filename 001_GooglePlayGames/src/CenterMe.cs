@@ -133,7 +133,7 @@ public class CenterMe : MonoBehaviour {
         Vector3 sca = transform.parent.localScale;
         transform.parent.parent = null;
 
-        transform.rotation = new Quaternion();
+        transform.rotation = Quaternion.identity;
 
         Vector4 BD = GetBounds();
         if (centerX) {

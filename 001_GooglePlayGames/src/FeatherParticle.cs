@@ -30,7 +30,7 @@ public class FeatherParticle:BaseParticle{
 		float val=.002f*velo2;
 		float newRot=Mathf.Lerp(rot1,rot2,similarity*val);
 		this.rotateTarget+=(newRot-trans.rotation.eulerAngles.z)*UnityEngine.Random.Range(-1,1+val)+UnityEngine.Random.Range(-1-val,1+val);
-		Mathf.Clamp(rotateTarget,-15,15);
+		rotateTarget=Mathf.Clamp(rotateTarget,-15,15);
 		if( Mathf.Abs(rotateTarget)>10){
 			rotateTarget*=Mathf.Min(.8f+val*.5f,1);
 		}
@@ -65,7 +65,7 @@ public class FeatherParticle:BaseParticle{
 		float val=.002f*velo2;
 		float newRot=Mathf.Lerp(rot1,rot2,similarity*val);
 		this.rotateTarget+=(newRot-trans.rotation.eulerAngles.z)*UnityEngine.Random.Range(-1,1+val)+UnityEngine.Random.Range(-1-val,1+val);
-		Mathf.Clamp(rotateTarget,-15,15);
+		rotateTarget=Mathf.Clamp(rotateTarget,-15,15);
 		if( Mathf.Abs(rotateTarget)>10){
 			rotateTarget*=Mathf.Min(.8f+val*.5f,1);
 		}

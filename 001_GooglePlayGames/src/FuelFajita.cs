@@ -16,7 +16,7 @@ public class FuelFajita:Fairy{void Start(){
 		transform.parent = Cameraman.inst.transform;
 		toFollow = new GameObject ().transform;
 		toFollow.parent = transform.parent;
-		toFollow.localPosition = transform.parent.position + new Vector3 (-200, 500, 0);
+		toFollow.position = transform.parent.position + new Vector3 (-200, 500, 0);
 	}
 	protected override void onTranslate(float val){
 		//do nothing

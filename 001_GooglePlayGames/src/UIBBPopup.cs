@@ -101,12 +101,11 @@ public class UIBBPopup : UIPage
 	
 	void Yes()
 	{
-		// Throws if Show was called without a yes callback.
-		yesCallback(this);
+		if(yesCallback != null) yesCallback(this);
 	}
 	
 	void No()
 	{
-		noCallback(this);
+		if(noCallback != null) noCallback(this);
 	}
 }

@@ -53,7 +53,7 @@ public class UIDebriefCard : UIItem
 		// Brings the parent 25 units forward for the burst; the completion callback moves it back
 		// by the same amount, so these two translations must stay paired.
 		transform.parent.Translate(new Vector3(0,0,-25), null);
-		rays.transform.rotation = new Quaternion();
+		rays.transform.rotation = Quaternion.identity;
 		rays.transform.DORotate(new Vector3(0,0,120),0.8f,RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetDelay(0.1f);
 		rays.transform.localScale = new Vector3(0,0,1);
 		rays.transform.DOScale(1,0.4f).SetEase(Ease.OutQuart);

@@ -21,10 +21,8 @@ public class UILoopPositionWiggle : MonoBehaviour
 		{
 			twe = DOTween.Sequence();
 			Vector3 basePos = transform.localPosition;
-			// The z term is subtracted here and added below, so besides x and y, z moves by twice
-			// basePos.z over each half cycle.
-			transform.localPosition = transform.localPosition - new Vector3(wiggleAmpX*0.5f,wiggleAmpY*0.5f,basePos.z);
-			twe.Append(transform.DOLocalMove(basePos + new Vector3(wiggleAmpX*0.5f,wiggleAmpY*0.5f,basePos.z),wiggleTime1).SetEase(wiggleEase1));
+			transform.localPosition = transform.localPosition - new Vector3(wiggleAmpX*0.5f,wiggleAmpY*0.5f,0);
+			twe.Append(transform.DOLocalMove(basePos + new Vector3(wiggleAmpX*0.5f,wiggleAmpY*0.5f,0),wiggleTime1).SetEase(wiggleEase1));
 			// The target is read after the offset above, so the loop swings between base minus
 			// half the amplitude and base plus half.
 			twe.Append(transform.DOLocalMove(transform.localPosition,wiggleTime2).SetEase(wiggleEase2));

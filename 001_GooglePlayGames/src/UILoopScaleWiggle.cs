@@ -20,10 +20,8 @@ public class UILoopScaleWiggle : MonoBehaviour
 		{
 			twe = DOTween.Sequence();
 			Vector3 baseSca = transform.localScale;
-			// Z is reduced by 1 and later restored plus 1, so with a base z of 1 z swings between
-			// 0 and 2.
-			transform.localScale = transform.localScale - new Vector3(wiggleAmp,wiggleAmp,1);
-			twe.Append(transform.DOScale(baseSca + new Vector3(wiggleAmp,wiggleAmp,1),wiggleTime1).SetEase(wiggleEase1));
+			transform.localScale = transform.localScale - new Vector3(wiggleAmp,wiggleAmp,0);
+			twe.Append(transform.DOScale(baseSca + new Vector3(wiggleAmp,wiggleAmp,0),wiggleTime1).SetEase(wiggleEase1));
 			twe.Append(transform.DOScale(transform.localScale,wiggleTime2).SetEase(wiggleEase2));
 			twe.SetLoops(-1);
 		});

@@ -34,10 +34,9 @@ public class UIReactionGlowMeOnShow : UIReaction
 	
 	void ShowCardFlipGlow()
 	{
-		// Moved 10 units forward on every call and never moved back, so repeated shows keep
-		// stepping forward.
+		// Moved 10 units forward while the glow plays, and back once it has faded.
 		transform.Translate(new Vector3(0,0,-10));
-		rays.transform.rotation = new Quaternion();
+		rays.transform.rotation = Quaternion.identity;
 		rays.transform.DORotate(new Vector3(0,0,60),0.3f,RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetDelay(0.1f);
 		rays.transform.localScale = new Vector3(0,0,1);
 		rays.transform.DOScale(1,0.1f).SetEase(Ease.OutQuart);
@@ -45,6 +44,7 @@ public class UIReactionGlowMeOnShow : UIReaction
 		glow.color = new Color(1,1,1,1);
 		glow.DOSpriteColor(new Color(1,1,1,0),0.3f).SetEase(Ease.InQuad).OnComplete(()=>{
 			// The page hides itself instantly once the glow has faded.
+			transform.Translate(new Vector3(0,0,10));
 			GetComponent<UIPage>().Hide(true);
 		});
 	}

@@ -17,7 +17,13 @@ public class UIReactionShowLauncha : UIReaction
 		base.OnCalled(instant, onlyFetchTweens);
 		AudioController.Play("BB3_SFX_Flash_Sale_Alert");
 		// The flash starts covering the page and fades over one second; then the hidden state is
-		// reset so every show starts unrevealed.
+		// reset so every show starts unrevealed, with the speeds a reveal doubled halved back.
+		if(shown)
+		{
+			Rotate[] rds = GetComponentsInChildren<Rotate>();
+			for (int i = rds.Length; i-- > 0; )
+				rds[i].rotateSpeed /= 2;
+		}
 		tween = whiteFlash.DOSpriteColor(new Color(1,1,1,0),1).OnComplete(()=>{
 			whiteFlash.GetComponent<Renderer>().enabled = false;
 		});

@@ -34,8 +34,8 @@ public class VisualWiggle : MonoBehaviour
                       Vector3 tmp = transform.localScale;
                       // Shrinks first by wiggleAmp so the pulse swings between scale minus and
                       // plus 0.25 around the scale it started with.
-                      transform.localScale = transform.localScale - new Vector3(wiggleAmp,wiggleAmp,1);
-                      twe.Append(transform.DOScale(tmp+new Vector3(wiggleAmp,wiggleAmp,1), wiggleTime1).SetEase(wiggleEase1));
+                      transform.localScale = transform.localScale - new Vector3(wiggleAmp,wiggleAmp,0);
+                      twe.Append(transform.DOScale(tmp+new Vector3(wiggleAmp,wiggleAmp,0), wiggleTime1).SetEase(wiggleEase1));
                       // By the time this runs the scale was already shrunk, so the loop returns to
                       // the smaller scale, not the original one.
                       twe.Append(transform.DOScale(transform.localScale, wiggleTime2).SetEase(wiggleEase2));

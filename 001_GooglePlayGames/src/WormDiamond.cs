@@ -84,8 +84,9 @@ public class WormDiamond : CashBag
 		vT=0;
     vR=-16;
     pup.Tween("pop", transform.DOScale(new Vector3(1f,1f,1f),0.15f).SetEase(Ease.OutBack,14.6f));
-		// Only important diamonds run the spin and payout; others stop here after the pop.
+		// Only important diamonds run the spin and payout; others go straight on to the hero.
 		if(isImportant){pup.SetUpdate((System.Action)continueToPop,"pop2",UpdatePhase.Update);return;}
+		PopMe3Completed();
 	}
   void PopMe3Completed()
   {
