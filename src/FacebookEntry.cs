@@ -56,8 +56,8 @@ public class FacebookEntry {
             // Chains onto any pending callback so every renderer that asked gets the face, e.g.
             // two rows both swap when one load ends.
             if (loadFaceCallback != null) {
-                var LoadFaceCallback0 = loadFaceCallback;
-                loadFaceCallback = () => { LoadFaceCallback0();
+                var previousCallback = loadFaceCallback;
+                loadFaceCallback = () => { previousCallback();
                     ReplacePlaceholder(rend);
                 };
             }

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class GAFSceneController : MonoBehaviour 
 {
-	public void RunDemoScene(string _SceneName)
+	public void RunDemoScene(string sceneName)
 	{
-		Application.LoadLevel(_SceneName);
+		Application.LoadLevel(sceneName);
 	}
 	
 	// Update is called once per frame

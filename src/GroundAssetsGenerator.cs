@@ -48,12 +48,12 @@ public class GroundAssetsGenerator : MonoBehaviour {
         
         tk2dSprite sprite = asset.GetComponent<tk2dSprite>();
         
-        int o = 2;
+        int maxI = 2;
         if (myAssets == "6") {
-            o = 2;
+            maxI = 2;
         }
-        // Integer Random.Range excludes its maximum, so o = 2 picks suffix 0 or 1, e.g.
+        // Integer Random.Range excludes its maximum, so maxI = 2 picks suffix 0 or 1, e.g.
         // "env3_bgForeground_001".
-        sprite.SetSprite("env" + this.myAssets + "_bgForeground_00" + UnityEngine.Random.Range(0, o));
+        sprite.SetSprite("env" + this.myAssets + "_bgForeground_00" + UnityEngine.Random.Range(0, maxI));
     }
 }

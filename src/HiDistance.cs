@@ -11,7 +11,7 @@ public class HiDistance : MonoBehaviour {
 	public tk2dTextMesh distance2;
 
 	private int vY;
-    bool tao;
+    bool stoppedByStopwatch;
 
 	void Awake(){
 		this.newRecordgo.SetActive(false);
@@ -22,7 +22,7 @@ public class HiDistance : MonoBehaviour {
 		this.newRecording = true;
 	}
 	public void ShowNewRecord(){
-        tao = MainChar.instance.stoppedByStopwatch;
+        stoppedByStopwatch = MainChar.instance.stoppedByStopwatch;
 		this.newRecordgo.SetActive(true);
 		this.distance.gameObject.SetActive(false);
 		this.ShowRecord();
@@ -60,7 +60,7 @@ public class HiDistance : MonoBehaviour {
             Vector3 newPos = this.transform.position;
             // Eases 15% per frame toward the bobbing point, 100 units higher when stopped by the
             // stopwatch.
-            newPos.y = Mathf.Lerp(newPos.y, Cameraman.inst.transform.position.y + 50 + floatDiff + (tao ? 100 : 0), 0.15f);
+            newPos.y = Mathf.Lerp(newPos.y, Cameraman.inst.transform.position.y + 50 + floatDiff + (stoppedByStopwatch ? 100 : 0), 0.15f);
             this.transform.position = newPos;
         } catch {
             this.enabled = false;

@@ -285,11 +285,10 @@ public class RealTimeClock : MonoBehaviour
         }
     }
 
-    void OnApplicationPause(bool focusStatus)
+    void OnApplicationPause(bool pauseStatus)
     {
-        // Despite its name, the parameter is true when the app pauses, so the clock is updated
-        // then.
-        if (focusStatus)
+        // True when the app pauses, so the clock is updated then.
+        if (pauseStatus)
         {
             UpdateTimeInside();
         }

@@ -6,7 +6,7 @@ public class UIReactionReturn : MonoBehaviour
 {
 	private UIPage page;
 	public string function;
-	private MethodInfo SF;
+	private MethodInfo functionInfo;
 	private UnityEngine.Object fpi;
 	
 	public UIReactionReturn()
@@ -18,7 +18,7 @@ public class UIReactionReturn : MonoBehaviour
 		fpi = UI.FPI;
 		// The method named by function is looked up on FPI by name; if none exists, return presses
 		// are still consumed while shown.
-		SF = fpi.GetType().GetMethod(function);
+		functionInfo = fpi.GetType().GetMethod(function);
 		Master.caller.ListenEcho("return",OnReturn);
 		page = GetComponentInParent<UIPage>();
 	}
@@ -28,7 +28,7 @@ public class UIReactionReturn : MonoBehaviour
 		// Returning false while hidden lets other listeners handle the return.
 		if(!page.isShown)
 			return false;
-		if(this.SF != null)
+		if(this.functionInfo != null)
 		{
 			CallFunction();
 		}
@@ -37,6 +37,6 @@ public class UIReactionReturn : MonoBehaviour
 	
 	private void CallFunction()
 	{
-		this.SF.Invoke(fpi,new UIItem[] {page});
+		this.functionInfo.Invoke(fpi,new UIItem[] {page});
 	}
 }
