@@ -96,7 +96,7 @@ public class BombLikeCashbag : CashBag {
         if (Mathf.Abs(dx) < 50) PopMe4FinalExplosion();
     }
     void PopMe3Completed() {
-        pup.SetUpdate( gotoChar, "pop2", (UpdatePhase)0, 0);
+        pup.SetUpdate( gotoChar, "pop2", UpdatePhase.Update, 0);
     }
     void PopMe4FinalExplosion(){
         pup.Pool();

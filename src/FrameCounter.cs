@@ -11,7 +11,7 @@ public class FrameCounter : MonoBehaviour
 
     void Start()
     {
-        text = this.GetComponent<tk2dTextMesh>() as tk2dTextMesh;
+        text = this.GetComponent<tk2dTextMesh>();
     }
 
     void Update()

@@ -15,7 +15,7 @@ public class HiDistance : MonoBehaviour {
 
 	void Awake(){
 		this.newRecordgo.SetActive(false);
-		GameMaster.caller.Listen("beginDebrief", new System.Action(this.OnNewRecord));
+		GameMaster.caller.Listen("beginDebrief", this.OnNewRecord);
 		this.phase = 1;
 	}
 	void OnNewRecord(){

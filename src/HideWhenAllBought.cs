@@ -4,7 +4,7 @@ public class HideWhenAllBought : MonoBehaviour {
 
 	void Awake(){
 		// Hiding is never undone here; only later boughtAll events are caught.
-		Master.caller.Listen("boughtAll", new System.Action(this.OnBoughtAll));
+		Master.caller.Listen("boughtAll", this.OnBoughtAll);
 	}
 
 	void OnBoughtAll(){

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using DG.Tweening;
-using Tweening = DG.Tweening;
 
 public class Loto {
 	public int time = 180;
@@ -268,13 +267,13 @@ public class Loto {
         
         spr.gameObject.SetActive(true);
         spr.transform.position = bonusPlaceStart.position;
-        spr.transform.DOMove(final.position, 0.35f).SetEase(Tweening.Ease.OutQuad);
+        spr.transform.DOMove(final.position, 0.35f).SetEase(Ease.OutQuad);
         float prize =  GetPrizeAndIncrementOthers(noDiscount).x;
         prevPrizes.Add(prize);
         SetSpriteAndPrize(spr, prize);
     }
 	public void ShowPrizeModular(PinataCard ticket, Vector3 target) {
-		ticket.transform.DOMove(target, 0.35f).SetEase(Tweening.Ease.OutQuad);
+		ticket.transform.DOMove(target, 0.35f).SetEase(Ease.OutQuad);
         float prize =  GetPrizeAndIncrementOthers(false).x;
         prevPrizes.Add(prize);
         SetSpriteAndPrize(ticket, prize);
@@ -342,7 +341,7 @@ public class Loto {
 	public static bool bigBunch;
     internal void BeginPinata(bool forceSuper=false) {
         // isSuper persists once set and is only cleared when a pinata sequence ends.
-        if (!Loto.isSuper) Loto.isSuper = (bool)SaveObject.Get<KongStats>().sp || forceSuper;
+        if (!Loto.isSuper) Loto.isSuper = SaveObject.Get<KongStats>().sp || forceSuper;
         PinataPage.isSuper = Loto.isSuper;
 		// The first call only opens the page and returns. Setup needs another call once the page
 		// is shown.

@@ -90,7 +90,7 @@ public class MainCharStatePinata : MainCharState
             MainChar.instance.SpawnPinataLikeCashbag(MainCharState.myChar.transform.position);
         }
         base.OnFinish();
-        (MainCharState.myChar.GetComponent(typeof(Renderer)) as Renderer).enabled = true;
+        MainCharState.myChar.GetComponent<Renderer>().enabled = true;
         MainCharState.pup.WaitToDo(() =>
         {
             pinataParticleGO.SetActive(false);

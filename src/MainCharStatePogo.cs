@@ -39,7 +39,7 @@ public class MainCharStatePogo : MainCharState
         MainCharState.myChar.inNormalState = false;
         canClick = true;
 
-        punchGlove = (Puppet.instantiate("enemies/PunchGlove", null) as GameObject).transform;
+        punchGlove = Puppet.instantiate("enemies/PunchGlove", null).transform;
         punchGlove.parent = MainCharState.myChar.transform;
         punchGlove.localPosition = MainCharState.myChar.transform.FindChild("AnchorPunchGlove").transform.localPosition;
         col = punchGlove.GetComponent<FakeCollider>();
@@ -65,7 +65,7 @@ public class MainCharStatePogo : MainCharState
 
         MainCharState.pup.WaitToDo(() =>
         {
-            (Puppet.instantiate("enemies/02_particles/pogoPartGummy", MainCharState.myChar.transform.position, null) as GameObject).GetComponent<EnemyVictim>().Start2(false, false, true, false);
+            Puppet.instantiate("enemies/02_particles/pogoPartGummy", MainCharState.myChar.transform.position, null).GetComponent<EnemyVictim>().Start2(false, false, true, false);
         }, 2);
 
         alreadyFinished = false;
@@ -107,7 +107,7 @@ public class MainCharStatePogo : MainCharState
             AudioController.Play("BB3_SFX_Punch_Punch");
 
             MainCharState.pup.Tween("punchNow", new Tween[]{punchGlove.DOLocalMoveY(glovePosOut, 0.4f).SetEase(Ease.OutElastic, 1f)
-                .OnComplete(new TweenCallback(GloveBackIn)), DOTween.To(()=>{return MainCharState.myChar.groundHeightMod;}, x=>{MainCharState.myChar.groundHeightMod = x;}, 190f, 0.1f)});
+                .OnComplete(GloveBackIn), DOTween.To(()=>{return MainCharState.myChar.groundHeightMod;}, x=>{MainCharState.myChar.groundHeightMod = x;}, 190f, 0.1f)});
 
             justClicked = true;
             // Clicks are blocked for 30 ticks after each punch, while justClicked stays open only
@@ -141,7 +141,7 @@ public class MainCharStatePogo : MainCharState
         {
             // If the bounce has not happened yet, keep checking for up to 4 updates so a tap
             // slightly early still counts.
-            MainCharState.pup.SetLimitedUpdate(new System.Action(checkIfClickedAndBouncedUpdate), "checkClickBounce", 4);
+            MainCharState.pup.SetLimitedUpdate(checkIfClickedAndBouncedUpdate, "checkClickBounce", 4);
         }
     }
 
@@ -162,7 +162,7 @@ public class MainCharStatePogo : MainCharState
             return;
         }
 
-        MainCharState.pup.WaitToDo(new System.Action(DecreaseNumBounces), 1, "decreaseNumBounce");
+        MainCharState.pup.WaitToDo(DecreaseNumBounces, 1, "decreaseNumBounce");
 
         // Restores the speed saved at ground impact so the small ground rebound is replaced by the
         // reward boost.
@@ -228,7 +228,7 @@ public class MainCharStatePogo : MainCharState
             // outcome is watched each update.
             if (--numBounces <= 0)
             {
-                MainCharState.pup.SetUpdate(new Action(checkOnPogoVY), "onCheckOnPogoVY");
+                MainCharState.pup.SetUpdate(checkOnPogoVY, "onCheckOnPogoVY");
             }
             boosted = false;
         }
@@ -271,7 +271,7 @@ public class MainCharStatePogo : MainCharState
     {
         base.Success();
         MissionMaster2.Call("puncheusPilotSuccess");
-        receiveVerticalBoost(GummyStats.pogoVertical * 0.66f, (float)UnityEngine.Random.Range(22, 25), false, true, 0f);
+        receiveVerticalBoost(GummyStats.pogoVertical * 0.66f, UnityEngine.Random.Range(22, 25), false, true, 0f);
         receiveHorizontalBoost(GummyStats.pogoHorizontal * 0.33f, 0.5f, true);
         GameHelper.instance.spawnParticles(MainCharState.myChar, "enemies/02_particles/PogoPartExplode", -15, -75, 0f, 0f, false, 0f);
 
@@ -283,7 +283,7 @@ public class MainCharStatePogo : MainCharState
         MainCharState.myChar.activateBoucaneAfterBurn();
         if (SaveObject.Get<Progress>().timeAttackOpen)
         {
-            (MainCharState.myChar as MainChar).ReceiveTimeAttack(default(Vector3));
+            MainCharState.myChar.ReceiveTimeAttack(default(Vector3));
         }
     }
 
@@ -312,9 +312,9 @@ public class MainCharStatePogo : MainCharState
             prevvY = MainCharState.myChar.vY;
             prevvX = MainCharState.myChar.generalSpeed;
             receiveHorizontalBoost(GummyStats.pogoHorizontal * 0.1f, 0.5f, false);
-            receiveVerticalBoost(GummyStats.pogoVertical * 0.25f, (float)UnityEngine.Random.Range(26, 30), false, true, 0f);
+            receiveVerticalBoost(GummyStats.pogoVertical * 0.25f, UnityEngine.Random.Range(26, 30), false, true, 0f);
 
-            MainCharState.pup.WaitToDo(new System.Action(DecreaseNumBounces), 5, "decreaseNumBounce");
+            MainCharState.pup.WaitToDo(DecreaseNumBounces, 5, "decreaseNumBounce");
         }
        
 
@@ -381,7 +381,7 @@ public class MainCharStatePogo : MainCharState
         {
             AudioController.Play("groundImpact");
 
-            receiveVerticalBoost((float)GummyStats.pogoVertical * 0.22f, (float)UnityEngine.Random.Range(7, 10), false, true, 0f);
+            receiveVerticalBoost(GummyStats.pogoVertical * 0.22f, UnityEngine.Random.Range(7, 10), false, true, 0f);
 
             GameHelper.instance.spawnParticles(MainCharState.myChar, "enemies/02_particles/PogoPartFail", 0, -75f, -20f, 5f);
         }
@@ -402,7 +402,7 @@ public class MainCharStatePogo : MainCharState
     public override void receiveVerticalBoost(float boost, float minBounce=18, bool isBigBoost=false, bool forceBoost=false, float bounceAbsorb=0)
 	{
         // Unforced vertical boosts apply only while rising.
-        if (MainCharState.myChar.vY > 0 || forceBoost == true)
+        if (MainCharState.myChar.vY > 0 || forceBoost)
         {
             base.receiveVerticalBoost(boost, minBounce, isBigBoost, forceBoost, bounceAbsorb);
 		}
@@ -418,8 +418,8 @@ public class MainCharStatePogo : MainCharState
         MainCharState.myChar.midExplosion();
         MainCharState.myChar.activateBoucaneAfterBurn();
 
-        MainCharState.myChar.receiveVerticalBoost((float)GummyStats.pogoVertical * 0.33f, (float)UnityEngine.Random.Range(22, 25), false, true, 0f);
-        MainCharState.myChar.receiveHorizontalBoost((float)GummyStats.pogoHorizontal * 0.33f, 0.5f, true);
+        MainCharState.myChar.receiveVerticalBoost(GummyStats.pogoVertical * 0.33f, UnityEngine.Random.Range(22, 25), false, true, 0f);
+        MainCharState.myChar.receiveHorizontalBoost(GummyStats.pogoHorizontal * 0.33f, 0.5f, true);
         
         base.OnDoor();
     }

@@ -210,7 +210,7 @@ public class RealTimeClock : MonoBehaviour
 
     private void UpdatePinataTick()
     {
-        if ((int)SaveObject.Get<Progress>().chestLevel < 2)
+        if (SaveObject.Get<Progress>().chestLevel < 2)
             return;
 
         // A missing or near-zero tick is treated as one that completes in five seconds.
@@ -281,7 +281,7 @@ public class RealTimeClock : MonoBehaviour
     {
         get
         {
-            return chestMaxStats[(int)SaveObject.Get<Progress>().chestLevel];
+            return chestMaxStats[SaveObject.Get<Progress>().chestLevel];
         }
     }
 

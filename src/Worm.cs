@@ -33,7 +33,7 @@ public class Worm : Base
 
     // The mount sprite matches the current character; burrito is the fallback when no other flag
     // is set.
-    tk2dSprite toChange = toMove.GetComponent<tk2dSprite>();;
+    tk2dSprite toChange = toMove.GetComponent<tk2dSprite>();
     if (MainChar.instance.isPollo)toChange.SetSprite("pollo_worm");
     else if (MainChar.instance.isPineapple)toChange.SetSprite("pineapple_worm");
     else if (MainChar.instance.isBeast)toChange.SetSprite("beast_worm");
@@ -43,8 +43,7 @@ public class Worm : Base
   public Transform toMove;
   public Vector2 mountAngle{get{
     // Direction from the fifth part toward the second; needs at least five parts.
-    Vector2 forvard1 = (allParts [1].position - allParts [4].position).normalized;
-    return forvard1;
+    return (allParts [1].position - allParts [4].position).normalized;
   }}
   void LateUpdate ()
 	{

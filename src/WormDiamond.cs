@@ -16,7 +16,7 @@ public class WormDiamond : CashBag
 	{
     AudioController.Play("BB3_SFX_Worm_Big_Reward");
     // The payout waits 10 time-scaled ticks after the pop sound.
-    pup.WaitToDo((System.Action)PopMe2,10,"pop", UpdatePhase.TimeScalable);
+    pup.WaitToDo(PopMe2,10,"pop", UpdatePhase.TimeScalable);
 	}
   void continueToPop()
   {
@@ -34,7 +34,7 @@ public class WormDiamond : CashBag
     else
     {
       // Registering under the same "pop2" key replaces this update with the slowdown.
-      pup.SetUpdate((System.Action)stopRotation,"pop2",UpdatePhase.Update);
+      pup.SetUpdate(stopRotation,"pop2",UpdatePhase.Update);
     }
   }
   void stopRotation()
@@ -45,7 +45,7 @@ public class WormDiamond : CashBag
     if(vR>=0)
     {
       pup.CancelUpdate("pop2");
-      pup.WaitToDo((System.Action)(()=>{PopMe3Completed();})
+      pup.WaitToDo(PopMe3Completed
         ,5,
         "WaitTillBoom", 
         UpdatePhase.TimeScalable);
@@ -85,12 +85,12 @@ public class WormDiamond : CashBag
     vR=-16;
     pup.Tween("pop", transform.DOScale(new Vector3(1f,1f,1f),0.15f).SetEase(Ease.OutBack,14.6f));
 		// Only important diamonds run the spin and payout; others go straight on to the hero.
-		if(isImportant){pup.SetUpdate((System.Action)continueToPop,"pop2",UpdatePhase.Update);return;}
+		if(isImportant){pup.SetUpdate(continueToPop,"pop2",UpdatePhase.Update);return;}
 		PopMe3Completed();
 	}
   void PopMe3Completed()
   {
-    pup.SetUpdate((System.Action)gotoChar,"pop2",UpdatePhase.Update);
+    pup.SetUpdate(gotoChar,"pop2",UpdatePhase.Update);
     
   }
   void PopMe4FinalExplosion()
@@ -114,7 +114,7 @@ public class WormDiamond : CashBag
   public override void Go()
 	{
 		transform.parent = GameHelper.instance.camera.transform;
-    Vector3 moveCenter = (Vector3)this.posToGo;
+    Vector3 moveCenter = this.posToGo;
     moveCenter.z=300;
     // Both tweens start 0.65s in, so they hit just as the 0.7s move to center ends.
     pup.Tween("WhiteFlash", 
